@@ -54,7 +54,12 @@ namespace csDemoSnippet
 			// An empty box does nothing and leaves the last result shown.
 			if(txtRadius.Text != "")
 			{
-				double radius = Convert.ToDouble(txtRadius.Text);
+				double radius;
+				if(!Double.TryParse(txtRadius.Text, out radius))
+				{
+					litResult.Text = "<p>The radius must be a number.</p>";
+					return;
+				}
 				// Example: radius 2 gives PI * 4, about 12.566.
 				double area = Math.PI * Math.Pow(radius, 2);
 				ShowResult(area);

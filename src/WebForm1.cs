@@ -83,6 +83,7 @@ namespace csDemoSnippet
             myCommand.Parameters.Clear();
             myCommand.Parameters.Add(new SqlParameter("@auId", TheID));
             IDataReader myReader = myCommand.ExecuteReader();
+            drpTitles.Items.Clear();
 
             while(myReader.Read())
             {
