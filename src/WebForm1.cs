@@ -70,7 +70,7 @@ namespace csDemoSnippet
 		    SqlCommand myCommand = new SqlCommand("SELECT MAX(au_id) FROM authors WHERE au_lname=@lname AND au_fname=@fname", sqlConnection1);
             myCommand.Parameters.Add(new SqlParameter("@lname", txtLastName.Text));
             myCommand.Parameters.Add(new SqlParameter("@fname", txtFirstName.Text));
-            SqlCommand myDate = new SqlCommand("", sqlConnection1);
+            SqlCommand myTitleCommand = new SqlCommand("", sqlConnection1);
             // One open connection serves the id query, the reader and every title lookup, and is
             // closed only at the end.
             sqlConnection1.Open();
@@ -88,7 +88,7 @@ namespace csDemoSnippet
             {
                 ListItem li = new ListItem();
                 // Column 1 of titleauthor is taken as the title id. Text is filled in the next
-                // loop because the reader must be closed before myDate can run on this connection.
+                // loop because the reader must be closed before myTitleCommand can run on this connection.
                 li.Value = myReader.GetString(1);
                 drpTitles.Items.Add(li);
              }
@@ -97,10 +97,10 @@ namespace csDemoSnippet
              foreach(ListItem li in drpTitles.Items)
              {
                  // MAX turns the match into one scalar per title id.
-                 myDate.CommandText = "Select MAX(title) FROM titles WHERE title_id=@titleId";
-                 myDate.Parameters.Clear();
-                 myDate.Parameters.Add(new SqlParameter("@titleId", li.Value));
-                 li.Text = myDate.ExecuteScalar().ToString();
+                 myTitleCommand.CommandText = "Select MAX(title) FROM titles WHERE title_id=@titleId";
+                 myTitleCommand.Parameters.Clear();
+                 myTitleCommand.Parameters.Add(new SqlParameter("@titleId", li.Value));
+                 li.Text = myTitleCommand.ExecuteScalar().ToString();
              }
 
              sqlConnection1.Close();
